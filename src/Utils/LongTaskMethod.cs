@@ -1,0 +1,14 @@
+/*
+ * Contract for running a long task and receiving its progress reports.
+ */
+namespace TelerikXamarinApp1.Portable.Utils
+{
+	public interface LongTaskMethod
+	{
+		void reportProgess(LongTaskProgress p);
+		
+		void runTask(LongTask task);
+
+	}
+
+}
