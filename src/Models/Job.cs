@@ -1,6 +1,6 @@
 /*
- * Holds one delivery job's id, type, description and address. Id and Address only have setters
- * that store into private fields, while Type and Description can be read back.
+ * Holds one delivery job's id, type, description and address. Id only has a setter that stores
+ * into a private field, while Type, Description and Address can be read back.
  */
 using System;
 namespace TelerikXamarinApp1.Portable.Models
@@ -22,6 +22,6 @@ namespace TelerikXamarinApp1.Portable.Models
         }
         public string Type { get; set; }
         public string Description { get; set; }
-        public string Address { set { address = value; } }
+        public string Address { get { return address; } set { address = value; } }
     }
 }

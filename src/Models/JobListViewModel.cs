@@ -16,6 +16,7 @@ namespace TelerikXamarinApp1.Portable.Models
 
         public List<Job> Source
         {
+            get { return jobs; }
             set { jobs = value; }
         }
     }

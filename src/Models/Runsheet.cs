@@ -28,7 +28,7 @@ namespace TelerikXamarinApp1.Portable.Models
         public string Description { get; set; }
         public string fromDepot { get; set; }
         public string toDepot { get; set; }
-        public string fromToDepots { set { fromAndTo = value; } }
+        public string fromToDepots { get { return fromAndTo; } set { fromAndTo = value; } }
         public List<Job> JobList { get; set; }
     }
 }

@@ -18,6 +18,7 @@ namespace TelerikXamarinApp1.Portable.Models
 
         public List<Runsheet> Source
         {
+            get { return runsheets; }
             set { runsheets = value; }
         }
     }
