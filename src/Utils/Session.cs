@@ -29,7 +29,7 @@ namespace TelerikXamarinApp1.Portable.Utils
 
             httpClient = new HttpClient();
 
-            httpClient.BaseAddress = new Uri("https://demo.zalrafen.example/");
+            httpClient.BaseAddress = new Uri(Environment.GetEnvironmentVariable("TMS_API_URL") ?? "https://demo.zalrafen.example/");
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
         }
