@@ -176,7 +176,7 @@ namespace DeviceStandIn
                     entry.Text = words.Length > 2 ? words[2] : "";
                     return "";
                 case "tap" when words.Length > 1:
-                    string name = line.Trim().Substring(4);
+                    string name = line.Trim().Substring(3).Trim();
                     var button = Find<Button>(page, b => b.Text == name);
                     if (button == null) return "no button " + name + "\n";
                     ((IButtonController)button).SendClicked();
