@@ -177,7 +177,7 @@ namespace DeviceStandIn
                     return "";
                 case "tap" when words.Length > 1:
                     string name = line.Trim().Substring(3).Trim();
-                    var button = Find<Button>(page, b => b.Text == name);
+                    var button = ((IElementController)page).Descendants().OfType<Button>().FirstOrDefault(b => b.Text == name);
                     if (button == null) return "no button " + name + "\n";
                     ((IButtonController)button).SendClicked();
                     return "";
@@ -192,13 +192,6 @@ namespace DeviceStandIn
                 default:
                     return "unknown command: " + line + " (type <name> <text>, tap <button>, hold <row>, back, quit)\n";
             }
-        }
-
-        private static T Find<T>(Element element, Func<T, bool> match) where T : Element
-        {
-            if (element is T found && match(found)) return found;
-            return ((IElementController)element).LogicalChildren
-                .Select(child => Find(child, match)).FirstOrDefault(child => child != null);
         }
     }
 }
