@@ -69,7 +69,7 @@ namespace TelerikXamarinApp1.Tests
             Assert.Equal("Not Found", reply);
         }
 
-        void LongTaskMethod.reportProgess(LongTaskProgress p)
+        void LongTaskMethod.reportProgress(LongTaskProgress p)
         {
         }
 

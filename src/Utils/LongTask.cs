@@ -1,6 +1,6 @@
 /*
  * Runs a LongTaskMethod's work on a pool thread and sends every status message through one
- * Progress reporter to the method's reportProgess handler. startTask reports a start message,
+ * Progress reporter to the method's reportProgress handler. startTask reports a start message,
  * awaits runTask in the background, then reports the final outcome, whether finished, failed or
  * cancelled. While it runs, runTask may call report to send its own commands. PopupBox builds,
  * updates and closes a modal popup that holds a single label.
@@ -29,7 +29,7 @@ namespace TelerikXamarinApp1.Portable.Utils
             taskName = "[" + method.GetType().Name + "]";
 
             // register reporter
-            reporter = new Progress<LongTaskProgress>(method.reportProgess);
+            reporter = new Progress<LongTaskProgress>(method.reportProgress);
 
             // register cancellator
             cts = new CancellationTokenSource();

@@ -5,7 +5,7 @@ namespace TelerikXamarinApp1.Portable.Utils
 {
 	public interface LongTaskMethod
 	{
-		void reportProgess(LongTaskProgress p);
+		void reportProgress(LongTaskProgress p);
 		
 		void runTask(LongTask task);
 

@@ -1,7 +1,7 @@
 /*
  * Opens a popup, saves the entered credentials in fields and starts a LongTask with the page
  * itself as the LongTaskMethod. runTask passes those saved values to Session.userLogin, and
- * reportProgess acts on named commands by updating the popup or closing it and opening the run
+ * reportProgress acts on named commands by updating the popup or closing it and opening the run
  * sheet list.
  */
 using System;
@@ -40,7 +40,7 @@ namespace TelerikXamarinApp1.Portable.Views
             task.startTask();
         }
 
-        public void reportProgess(LongTaskProgress p)
+        public void reportProgress(LongTaskProgress p)
         {
             // Commands match by exact string; unknown commands are ignored, and loginFailed leaves
             // the popup open to show its message.
