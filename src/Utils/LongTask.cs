@@ -78,12 +78,12 @@ namespace TelerikXamarinApp1.Portable.Utils
     public class LongTaskProgress
     {
         public string command;
-        public Object valueList;
+        public Object value;
 
         public LongTaskProgress(string cmd, Object value)
         {
             command = cmd;
-            valueList = value;
+            this.value = value;
         }
     }
 

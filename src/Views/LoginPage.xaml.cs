@@ -51,7 +51,7 @@ namespace TelerikXamarinApp1.Portable.Views
             else if ("showMessage".Equals(p.command))
             {
                 // update message label
-                PopupBox.showMessage(loginPopup, p.valueList.ToString());
+                PopupBox.showMessage(loginPopup, p.value.ToString());
             }
             else if ("loginOk".Equals(p.command))
             {
@@ -63,7 +63,7 @@ namespace TelerikXamarinApp1.Portable.Views
             else if ("loginFailed".Equals(p.command))
             {
                 // update message label
-                PopupBox.showMessage(loginPopup, p.valueList.ToString());
+                PopupBox.showMessage(loginPopup, p.value.ToString());
             }
         }
 
