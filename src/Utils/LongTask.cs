@@ -106,8 +106,8 @@ namespace TelerikXamarinApp1.Portable.Utils
             RadBorder border = new RadBorder();
             border.CornerRadius = new Thickness(8);
             border.BackgroundColor = Color.Wheat;
-            border.Content = (label);
-            pup.Content = (border);
+            border.Content = label;
+            pup.Content = border;
 
             pup.IsOpen = true;       // visible
             return pup;
