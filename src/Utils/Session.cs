@@ -58,11 +58,11 @@ namespace TelerikXamarinApp1.Portable.Utils
                 // an earlier login; only the first id is kept.
                 organizationId = null;
                 JObject data = (JObject)reply;
-                JArray orgl = (JArray)data["organisationIds"];
+                JArray organisationIds = (JArray)data["organisationIds"];
 
-                if (orgl.Count > 0)
+                if (organisationIds.Count > 0)
                 {
-                    organizationId = (string)orgl[0];
+                    organizationId = (string)organisationIds[0];
                 }
                 driverId = (string)data["userGuid"];
                 tmsApiToken = (string)data["accessToken"];
